@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public delegate void Funkce_FadeEnd ();
+
+public class lib_FadeEvent {
+	/// <summary>
+	/// Empty default delegate, so FadeEnd is safe with no listeners.
+	/// </summary>
+	public static event Funkce_FadeEnd fadeEnd = delegate {};
+
+	static public void FadeEnd ()  {
+		fadeEnd ();
+	}
+}
