@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void Funkce_FadeEnd ();
 
 public class lib_FadeEvent {
 	/// <summary>
