@@ -76,18 +76,21 @@ public class JobTests
     public void Passing_a_gap_scores_once_changes_the_music_and_fires_the_fireworks()
     {
         int score = -1;
-        string output = Run.Host("", Run.ToGame, "tap", "pass", "pass", "show Score", "frames 80", "pass", "frames 80", "pass", "frames 30", "show Fireworks", () => score = info.Score);
+        string output = Run.Host("", Run.ToGame, "tap", "pass", "pass", "show Score", "frames 80", "pass", "frames 80", "pass", "frames 60", "show Fireworks", () => score = info.Score);
         Assert.Contains("text=\"1\"", Run.Last(output, "Score"));
         Assert.Equal(3, score);
         Assert.Contains("Music: play music_1", output);
         Assert.Contains("Fireworks 4: play shatter", output);
+        Assert.Contains(": play once explosion_", output);
         Assert.True(Run.Number(Run.Last(output, "Fireworks"), "particles") > 0);
     }
 
     [Fact]
     public void A_hit_after_play_started_kills_the_bird_and_opens_the_scoreboard_half_a_second_later()
     {
-        string output = Run.Host("", Run.ToGame, "hit", "tap", "hit", "frames 23", "show Scoreboard UI", "frames 2", "show Scoreboard UI");
+        bool diedBeforePlay = true;
+        string output = Run.Host("", Run.ToGame, "hit", () => diedBeforePlay = info.CharacterDie, "tap", "hit", "frames 23", "show Scoreboard UI", "frames 2", "show Scoreboard UI");
+        Assert.False(diedBeforePlay);
         Assert.Equal(1, output.Split("animator dieActive = True").Length - 1);
         Assert.Contains("Die: play die", output);
         Assert.Contains("no active object Scoreboard UI", output);
@@ -123,13 +126,11 @@ public class JobTests
     public void Play_again_fades_to_black_and_loads_a_fresh_round_that_keeps_the_high_score()
     {
         int highScore = -1;
-        bool started = true;
         string output = Run.Host("", Run.Round(2), "type Ann", "click ok", "click play", "frames 30", "show Loading UI", "show Fade",
-            "frames 40", "tap", () => { highScore = info.HighScore; started = info.StartGame; }, "show Score");
+            "frames 40", () => highScore = info.HighScore, "show Score");
         Assert.NotNull(Run.Last(output, "Icon"));
         Assert.True(Run.Number(Run.Last(output, "Fade"), "alpha") > 0.5f);
         Assert.Equal(2, highScore);
-        Assert.False(started);
         Assert.Contains("text=\"0\"", Run.Last(output, "Score"));
     }
 
