@@ -66,7 +66,7 @@ namespace UnityEngine
     {
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion localRotation = Quaternion.identity;
+        public Quaternion localRotation;
         public Transform parent { get; private set; }
         internal readonly List<Transform> children = new List<Transform>();
 
