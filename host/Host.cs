@@ -124,7 +124,8 @@ public static class Host
         Engine.Frame();
     }
 
-    static GameObject Find(IEnumerable<GameObject> objects, Func<GameObject, bool> match)
+    /// <summary>The first active object, depth first, that matches.</summary>
+    public static GameObject Find(IEnumerable<GameObject> objects, Func<GameObject, bool> match)
     {
         foreach (GameObject gameObject in objects) {
             if (!gameObject.activeSelf)

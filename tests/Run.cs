@@ -42,19 +42,7 @@ static class Run
     static IEnumerable<object> Flatten(object[] steps) => steps.SelectMany(s => s is object[] inner ? Flatten(inner) : new[] { s });
 
     /// <summary>An active object of the running scene, by name.</summary>
-    public static GameObject Find(string name) => Find(UnityEngine.Engine.Roots, name);
-
-    static GameObject Find(IEnumerable<GameObject> objects, string name)
-    {
-        foreach (GameObject gameObject in objects.Where(o => o.activeSelf)) {
-            if (gameObject.name == name)
-                return gameObject;
-            GameObject found = Find(Enumerable.Range(0, gameObject.transform.childCount).Select(i => gameObject.transform.GetChild(i).gameObject), name);
-            if (found != null)
-                return found;
-        }
-        return null;
-    }
+    public static GameObject Find(string name) => global::Host.Find(UnityEngine.Engine.Roots, o => o.name == name);
 
     public const string ToGame = "frames 450";
 
