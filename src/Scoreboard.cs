@@ -456,6 +456,8 @@ public class Scoreboard : MonoBehaviour
                 }
             }
         }
+        if (idRowScore == values.Length && values.Length > 1)
+            valueString += newLine;
         PlayerPrefs.SetString("scoreboard",valueString);
     }
 
@@ -585,6 +587,10 @@ public class Scoreboard : MonoBehaviour
                     return false;
                 }
             }
+        }
+        if (values.Length < rowCount) {
+            idRowScore = values.Length;
+            return false;
         }
         return true;
     }

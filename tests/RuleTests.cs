@@ -14,8 +14,10 @@ public class RuleTests
     [InlineData("A/5|B/3", 5, 6, "Name panel 1", "N/6|A/5|B/3")]
     [InlineData("A/5|B/3", 5, 4, "Name panel 2", "A/5|N/4|B/3")]
     [InlineData("A/5", 5, 2, "Name panel 2", "A/5|N/2")]
+    [InlineData("A/5|B/3", 5, 2, "Name panel 2", "A/5|B/3|N/2")]
     [InlineData("J/1|I/1|H/1|G/1|F/1|E/1|D/1|C/1|B/1|A/1", 1, 2, "Name panel 1", "N/2|J/1|I/1|H/1|G/1|F/1|E/1|D/1|C/1|B/1")]
     [InlineData("J/5|I/5|H/5|G/5|F/5|E/5|D/5|C/5|B/5|A/1", 5, 2, "Name panel 2", "J/5|I/5|H/5|G/5|F/5|E/5|D/5|C/5|B/5|N/2")]
+    [InlineData("J/5|I/5|H/5|G/5|F/5|E/5|D/5|C/5|B/5|A/5", 5, 2, "Table", "J/5|I/5|H/5|G/5|F/5|E/5|D/5|C/5|B/5|A/5")]
     [InlineData("A/5|B/3", 5, 3, "Table", "A/5|B/3")]
     [InlineData("A/5|B/3", 5, 0, "Table", "A/5|B/3")]
     public void The_local_table_places_a_named_score_and_keeps_rowCount_rows(string table, int highScore, int score, string shown, string kept)
