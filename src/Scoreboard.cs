@@ -521,7 +521,7 @@ public class Scoreboard : MonoBehaviour
     {
         InputField nameText = registrationGameObject.transform.GetChild(3).gameObject.GetComponent<InputField>();
         if (nameText.text.Length > 0) {
-            nameRegistration = nameText.text;
+            nameRegistration = nameText.text.Replace('|', '-').Replace('/', '-');
             registrationGameObject.SetActive(false);
 
             scoreGameObject.SetActive(true);
@@ -534,7 +534,7 @@ public class Scoreboard : MonoBehaviour
     {
         InputField nameText = registrationScoreGameObject.transform.GetChild(3).gameObject.GetComponent<InputField>();
         if (nameText.text.Length > 0) {
-            nameRegistration = nameText.text;
+            nameRegistration = nameText.text.Replace('|', '-').Replace('/', '-');
             registrationScoreGameObject.SetActive(false);
 
             scoreGameObject.SetActive(true);

@@ -107,6 +107,9 @@ public class JobTests
         Assert.Contains("Position (-90, 0) text=\"1.\" color=#C30000FF", output);
         Assert.Equal("Ann/2", UnityEngine.PlayerPrefs.GetString("scoreboard"));
         Assert.Equal(2, UnityEngine.PlayerPrefs.GetInt("highScore", 0));
+
+        Run.Host("", Run.Round(1), "type Jo|Ann/B", "click ok");
+        Assert.Equal("Jo-Ann-B/1", UnityEngine.PlayerPrefs.GetString("scoreboard"));
     }
 
     [Fact]
@@ -120,6 +123,7 @@ public class JobTests
         Assert.Contains("Name (0, 0) text=\"Bob\" color=#000000FF", output);
         Assert.Contains("Position (-90, 0) text=\"2.\" color=#000000FF", output);
         Assert.Null(Run.Last(output, "Status"));
+
     }
 
     [Fact]
