@@ -124,6 +124,9 @@ public class JobTests
         Assert.Contains("Position (-90, 0) text=\"2.\" color=#000000FF", output);
         Assert.Null(Run.Last(output, "Status"));
 
+        string unnamed = Run.TempDirectory();
+        System.IO.File.WriteAllText(System.IO.Path.Combine(unnamed, "boards.json"), "{\"Names\":{},\"Boards\":{\"YOUR_LEADERBOARD_ID\":{\"player_gone\":5}}}");
+        Assert.Contains("Status (0, -160) text=\"Not found...\"", Run.Host("--account Bob --data " + unnamed, Run.Round(0), "show Table"));
     }
 
     [Fact]
