@@ -202,7 +202,7 @@ public class Background : MonoBehaviour
 
         SpriteRenderer groundRenderer = ground.AddComponent<SpriteRenderer>();
         groundRenderer.sprite = backgroundSpriteGround[groundID - 1];
-        groundRenderer.sortingOrder = 1;
+        groundRenderer.sortingOrder = -1;
 
         BoxCollider2D gBox = ground.AddComponent<BoxCollider2D>();
         gBox.size = new Vector2(gBox.size.x, gBox.size.y - depthCollisionGround);
