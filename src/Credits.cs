@@ -58,11 +58,11 @@ public class Credits : MonoBehaviour {
 			if (isMovement) {
 				if (tableGameObject.transform.localPosition.y > 0f) {
 					if (buttonGameObject.transform.localPosition.y < -290f) {
-						// Lerp uses fixedDeltaTime inside Update, so the slide speed depends on
-						// frame rate. Each frame covers a fixed share of the remaining distance
-						// and never reaches the target, so values within 0.1 snap to the target.
-						tableGameObject.transform.localPosition = Vector2.Lerp (tableGameObject.transform.localPosition, new Vector2 (tableGameObject.transform.localPosition.x, 0f), Time.fixedDeltaTime * speedMovement);
-						buttonGameObject.transform.localPosition = Vector2.Lerp (buttonGameObject.transform.localPosition, new Vector2 (buttonGameObject.transform.localPosition.x, -290f), Time.fixedDeltaTime * speedMovement);
+						// Each frame covers a share of the remaining distance, scaled by the
+						// frame's time, and never reaches the target, so values within 0.1 snap
+						// to the target.
+						tableGameObject.transform.localPosition = Vector2.Lerp (tableGameObject.transform.localPosition, new Vector2 (tableGameObject.transform.localPosition.x, 0f), Time.deltaTime * speedMovement);
+						buttonGameObject.transform.localPosition = Vector2.Lerp (buttonGameObject.transform.localPosition, new Vector2 (buttonGameObject.transform.localPosition.x, -290f), Time.deltaTime * speedMovement);
 
 						if (tableGameObject.transform.localPosition.y <= 0.1f) {
 							if (buttonGameObject.transform.localPosition.y >= -289.9f) {
@@ -78,8 +78,8 @@ public class Credits : MonoBehaviour {
 				// scoreboard is reopened and the UI is hidden.
 				if (tableGameObject.transform.localPosition.y < 720f) {
 					if (buttonGameObject.transform.localPosition.y > -593f) {
-						tableGameObject.transform.localPosition = Vector2.Lerp (tableGameObject.transform.localPosition, new Vector2 (tableGameObject.transform.localPosition.x, 720f), Time.fixedDeltaTime * speedMovement);
-						buttonGameObject.transform.localPosition = Vector2.Lerp (buttonGameObject.transform.localPosition, new Vector2 (buttonGameObject.transform.localPosition.x, -593f), Time.fixedDeltaTime * speedMovement);
+						tableGameObject.transform.localPosition = Vector2.Lerp (tableGameObject.transform.localPosition, new Vector2 (tableGameObject.transform.localPosition.x, 720f), Time.deltaTime * speedMovement);
+						buttonGameObject.transform.localPosition = Vector2.Lerp (buttonGameObject.transform.localPosition, new Vector2 (buttonGameObject.transform.localPosition.x, -593f), Time.deltaTime * speedMovement);
 
 						if (tableGameObject.transform.localPosition.y >= 719.9f) {
 							if (buttonGameObject.transform.localPosition.y <= -592.9f) {
@@ -101,12 +101,12 @@ public class Credits : MonoBehaviour {
 			if (isScaling_Click) {
 				// Pulse between a shrink toward 0.9 and a grow toward 1.3; it turns round at 1.0
 				// and 1.25, so neither target is reached.
-				buttonGameObject.transform.localScale = Vector2.Lerp (buttonGameObject.transform.localScale, new Vector2 (0.9f, 0.9f), Time.fixedDeltaTime * speedScaling);
+				buttonGameObject.transform.localScale = Vector2.Lerp (buttonGameObject.transform.localScale, new Vector2 (0.9f, 0.9f), Time.deltaTime * speedScaling);
 				if (buttonGameObject.transform.localScale.x <= 1f) {
 					isScaling_Click = false;
 				}
 			} else {
-				buttonGameObject.transform.localScale = Vector2.Lerp (buttonGameObject.transform.localScale, new Vector2 (1.3f, 1.3f), Time.fixedDeltaTime * speedScaling);
+				buttonGameObject.transform.localScale = Vector2.Lerp (buttonGameObject.transform.localScale, new Vector2 (1.3f, 1.3f), Time.deltaTime * speedScaling);
 				if (buttonGameObject.transform.localScale.x >= 1.25f) {
 					isScaling_Click = true;
 				}

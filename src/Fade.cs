@@ -44,7 +44,7 @@ public class Fade : MonoBehaviour {
 	void ChangeAlfa () {
 		if (isActive) {
 			if (newGuiTexture.color.a < 1f) {
-				newGuiTexture.color = Color.Lerp (newGuiTexture.color, Color.black, Time.fixedDeltaTime * fadeSpeed);
+				newGuiTexture.color = Color.Lerp (newGuiTexture.color, Color.black, Time.deltaTime * fadeSpeed);
 				// The Lerp only approaches full alpha, so at 0.99 it snaps to opaque and FadeEnd
 				// is raised.
 				if (newGuiTexture.color.a >= 0.99f) {
@@ -54,7 +54,7 @@ public class Fade : MonoBehaviour {
 			}
 		} else {
 			if (newGuiTexture.color.a > 0f) {
-				newGuiTexture.color = Color.Lerp (newGuiTexture.color, new Color (0, 0, 0, 0), Time.fixedDeltaTime * fadeSpeed);
+				newGuiTexture.color = Color.Lerp (newGuiTexture.color, new Color (0, 0, 0, 0), Time.deltaTime * fadeSpeed);
 				if (newGuiTexture.color.a <= 0.01f) {
 					newGuiTexture.color = new Color (0, 0, 0, 0);
 					libInfoGame.DontClick = false;

@@ -36,8 +36,8 @@ public class Loading : MonoBehaviour {
 				if (text.color.a < 1f) {
 					// The target alpha is 1.1 so the Lerp passes 1 and stops; a target of 1 would
 					// only approach it.
-					image.color = Color.Lerp (image.color, new Color (1, 1, 1, 1.1f), Time.fixedDeltaTime * speedAlfa);
-					text.color = Color.Lerp (text.color, new Color (1, 1, 1, 1.1f), Time.fixedDeltaTime * speedAlfa);
+					image.color = Color.Lerp (image.color, new Color (1, 1, 1, 1.1f), Time.deltaTime * speedAlfa);
+					text.color = Color.Lerp (text.color, new Color (1, 1, 1, 1.1f), Time.deltaTime * speedAlfa);
 				}
 			}
 
@@ -48,14 +48,14 @@ public class Loading : MonoBehaviour {
 				float gravityMovement = loadingImage.transform.localPosition.y;
 				gravityMovement -= velocity;
 
-				loadingImage.transform.localPosition = Vector2.Lerp (loadingImage.transform.localPosition, new Vector2 (loadingImage.transform.localPosition.x, gravityMovement), Time.fixedDeltaTime * gravity);
+				loadingImage.transform.localPosition = Vector2.Lerp (loadingImage.transform.localPosition, new Vector2 (loadingImage.transform.localPosition.x, gravityMovement), Time.deltaTime * gravity);
 
 				if (loadingImage.transform.localPosition.y <= - 25f) {
 					velocity = 0;
 					isGravity = false;
 				}
 			} else {
-				loadingImage.transform.localPosition = Vector2.Lerp (loadingImage.transform.localPosition, new Vector2 (loadingImage.transform.localPosition.x, 52.5f), Time.fixedDeltaTime * stroke);
+				loadingImage.transform.localPosition = Vector2.Lerp (loadingImage.transform.localPosition, new Vector2 (loadingImage.transform.localPosition.x, 52.5f), Time.deltaTime * stroke);
 
 				if (loadingImage.transform.localPosition.y >= 50f) {
 					isGravity = true;

@@ -77,7 +77,7 @@ public class Logo : MonoBehaviour {
 				if (!isLogo_One_Active) {
 					// Target alpha 1.1 and -0.1 overshoot the range so the checks for alpha at 1
 					// and at 0 are actually reached.
-					image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, 1.1f), Time.fixedDeltaTime * speedFade);
+					image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, 1.1f), Time.deltaTime * speedFade);
 					if (image.color.a >= 1) {
 						isLogo_One_Active = true;
 						ChangeColor_Camera (false);
@@ -93,7 +93,7 @@ public class Logo : MonoBehaviour {
 							isTime_Actice = true;
 						}
 
-						image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, -0.1f), Time.fixedDeltaTime * speedFade);
+						image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, -0.1f), Time.deltaTime * speedFade);
 						if (image.color.a <= 0) {
 							isLogo_One = false;
 							isLogo_Two = true;
@@ -109,7 +109,7 @@ public class Logo : MonoBehaviour {
 			if (isLogo_Two) {
 				Image image = UI.transform.GetChild (1).gameObject.GetComponent<Image> ();
 				if (!isLogo_Two_Active) {
-					image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, 1.1f), Time.fixedDeltaTime * speedFade);
+					image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, 1.1f), Time.deltaTime * speedFade);
 					if (image.color.a >= 1) {
 						isLogo_Two_Active = true;
 						// Scene loading starts as soon as the second logo is fully shown, so it
@@ -125,7 +125,7 @@ public class Logo : MonoBehaviour {
 							isTime = true;
 							isTime_Actice = true;
 						}
-						image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, -0.1f), Time.fixedDeltaTime * speedFade);
+						image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, -0.1f), Time.deltaTime * speedFade);
 						if (image.color.a <= 0) {
 							isLogo_Two = false;
 							isLogo_Three = true;
@@ -141,7 +141,7 @@ public class Logo : MonoBehaviour {
 			if (isLogo_Three) {
 				Image image = UI.transform.GetChild (2).gameObject.GetComponent<Image> ();
 				if (!isLogo_Three_Active) {
-					image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, 1.1f), Time.fixedDeltaTime * speedFade);
+					image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, 1.1f), Time.deltaTime * speedFade);
 					if (image.color.a >= 1) {
 						isLogo_Three_Active = true;
 					}
@@ -154,7 +154,7 @@ public class Logo : MonoBehaviour {
 							isTime = true;
 							isTime_Actice = true;
 						}
-						image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, -0.1f), Time.fixedDeltaTime * speedFade);
+						image.color = Color.Lerp (image.color, new Color (image.color.r, image.color.g, image.color.b, -0.1f), Time.deltaTime * speedFade);
 						if (image.color.a <= 0) {
 							isLogo_Three = false;
 							isTime = false;

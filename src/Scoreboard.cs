@@ -470,7 +470,7 @@ public class Scoreboard : MonoBehaviour
         if (libInfoGame.ActiveCredits == false) {
             if (isMovement == true) {
                 if (UI.transform.localPosition.y > 0) {
-                    UI.transform.localPosition = Vector2.Lerp(UI.transform.localPosition, new Vector2(UI.transform.localPosition.x, 0f), Time.fixedDeltaTime * speedTable);
+                    UI.transform.localPosition = Vector2.Lerp(UI.transform.localPosition, new Vector2(UI.transform.localPosition.x, 0f), Time.deltaTime * speedTable);
                     if (UI.transform.localPosition.y <= 0.1f) {
                         UI.transform.localPosition = new Vector2(UI.transform.localPosition.x, 0f);
                         libInfoGame.ActiveScoreboard = true;
@@ -479,7 +479,7 @@ public class Scoreboard : MonoBehaviour
             }
             else {
                 if (UI.transform.localPosition.y < 720) {
-                    UI.transform.localPosition = Vector2.Lerp(UI.transform.localPosition, new Vector2(UI.transform.localPosition.x, 720f), Time.fixedDeltaTime * speedTable);
+                    UI.transform.localPosition = Vector2.Lerp(UI.transform.localPosition, new Vector2(UI.transform.localPosition.x, 720f), Time.deltaTime * speedTable);
                     // Starts the fade and the loading screen once per slide-out, and only when
                     // leaving for the game, not for credits.
                     if (UI.transform.localPosition.y >= 679.9f && oneActive_Movement == false && isActiveCredits == false) {

@@ -70,7 +70,7 @@ public class StartScreen : MonoBehaviour
     {
         if (moveName == true) {
             if (gameObject.transform.GetChild(0).transform.localPosition.y <= 14.99f) {
-                gameObject.transform.GetChild(0).transform.localPosition = Vector2.Lerp(gameObject.transform.GetChild(0).transform.localPosition, new Vector2(gameObject.transform.GetChild(0).transform.localPosition.x, 15f), Time.fixedDeltaTime * moveSpeedName);
+                gameObject.transform.GetChild(0).transform.localPosition = Vector2.Lerp(gameObject.transform.GetChild(0).transform.localPosition, new Vector2(gameObject.transform.GetChild(0).transform.localPosition.x, 15f), Time.deltaTime * moveSpeedName);
 
                 // Shows the score once the title is nearly up, before it finishes moving.
                 if (gameObject.transform.GetChild(0).transform.localPosition.y >= 12f) {
@@ -85,7 +85,7 @@ public class StartScreen : MonoBehaviour
 
         if (moveClick == true) {
             if (gameObject.transform.GetChild(1).transform.localPosition.y >= -14.99f) {
-                gameObject.transform.GetChild(1).transform.localPosition = Vector2.Lerp(gameObject.transform.GetChild(1).transform.localPosition, new Vector2(gameObject.transform.GetChild(1).transform.localPosition.x, -15f), Time.fixedDeltaTime * moveSpeedClick);
+                gameObject.transform.GetChild(1).transform.localPosition = Vector2.Lerp(gameObject.transform.GetChild(1).transform.localPosition, new Vector2(gameObject.transform.GetChild(1).transform.localPosition.x, -15f), Time.deltaTime * moveSpeedClick);
             }
             else {
                 moveClick = false;
@@ -102,14 +102,14 @@ public class StartScreen : MonoBehaviour
     {
         if (gameObject.transform.GetChild(1).gameObject.activeInHierarchy == true) {
             if (isScaling_Click == true) {
-                gameObject.transform.GetChild(1).localScale = Vector2.Lerp(gameObject.transform.GetChild(1).localScale, new Vector2(0.84f, 0.84f), Time.fixedDeltaTime * speedScaling);
+                gameObject.transform.GetChild(1).localScale = Vector2.Lerp(gameObject.transform.GetChild(1).localScale, new Vector2(0.84f, 0.84f), Time.deltaTime * speedScaling);
 
                 if (gameObject.transform.GetChild(1).localScale.x <= 0.85f) {
                     isScaling_Click = false;
                 }
             }
             else {
-                gameObject.transform.GetChild(1).localScale = Vector2.Lerp(gameObject.transform.GetChild(1).localScale, new Vector2(1f, 1f), Time.fixedDeltaTime * speedScaling);
+                gameObject.transform.GetChild(1).localScale = Vector2.Lerp(gameObject.transform.GetChild(1).localScale, new Vector2(1f, 1f), Time.deltaTime * speedScaling);
 
                 if (gameObject.transform.GetChild(1).localScale.x >= 0.99f) {
                     isScaling_Click = true;

@@ -50,7 +50,7 @@ public class ViewScore : MonoBehaviour
     {
         if (libInfoGame.EnabledScore == true) {
             if(newGuiText.color.a < 1f) {
-                newGuiText.color = Color.Lerp(newGuiText.color,colorHis, Time.fixedDeltaTime * speedColorChange);
+                newGuiText.color = Color.Lerp(newGuiText.color,colorHis, Time.deltaTime * speedColorChange);
 
                 if(newGuiText.color.a >= 0.99f) {
                     newGuiText.color = colorHis;
@@ -59,7 +59,7 @@ public class ViewScore : MonoBehaviour
         }
         else {
             if(newGuiText.color.a > 0f) {
-                newGuiText.color = Color.Lerp(newGuiText.color, new Color(colorHis.r, colorHis.g, colorHis.b, 0f), Time.fixedDeltaTime * speedColorChange);
+                newGuiText.color = Color.Lerp(newGuiText.color, new Color(colorHis.r, colorHis.g, colorHis.b, 0f), Time.deltaTime * speedColorChange);
             
                 if(newGuiText.color.a <= 0.01f) {
                     newGuiText.color = new Color(colorHis.r, colorHis.g, colorHis.b, 0f);
