@@ -4,7 +4,7 @@ public class API : MonoBehaviour
 {
     void Start()
 	{
-        Funkce_VedlejseSestava();
+        Funkce_VedlejsiSestava();
     }
     /// <summary>
     /// Sign-out is only attempted when the last sign-in succeeded.
@@ -17,7 +17,7 @@ public class API : MonoBehaviour
             lib_PlayGames.SignOut();
         }
     }
-    void Funkce_VedlejseSestava ()
+    void Funkce_VedlejsiSestava ()
     {
     }
 }

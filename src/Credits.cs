@@ -22,7 +22,7 @@ public class Credits : MonoBehaviour {
 	lib_InfoGame libInfoGame;
 
 	void Start () {
-		Funkce_VedlejsiSestva ();
+		Funkce_VedlejsiSestava ();
 	}
 
 	void Update () {
@@ -35,7 +35,7 @@ public class Credits : MonoBehaviour {
 		Scoreboard_Event.openCredits -= new Event_OpenCredits (OpenCredits);
 	}
 
-	void Funkce_VedlejsiSestva () {
+	void Funkce_VedlejsiSestava () {
 		Scoreboard_Event.openCredits += new Event_OpenCredits (OpenCredits);
 		libInfoGame = new lib_InfoGame ();
 		// The UI object needs the table as child 0 and the button as child 1.
