@@ -61,10 +61,9 @@ public class Logo : MonoBehaviour {
 	}
 
 	void ChangeColor_Camera (bool value) {
-		bool tmpValue = true;
 		if (!value) {
 			Camera.main.backgroundColor = Color.black;
-		} else if (value == tmpValue) {
+		} else {
 			Camera.main.backgroundColor = new Color (0.137f, 0.122f, 0.125f, 1f);
 		}
 	}
