@@ -53,12 +53,11 @@ public class Obstacle : MonoBehaviour
             float randomHeight = Random.Range(minHeight, maxHeight);
 
             // Vytvoření nástrahy
-            int tempNumber = i + 1;
             // Both sprite arrays are cycled by index modulo their length, so the Up and Down
             // patterns repeat independently when their lengths differ.
-            int tempNumberTwo = i % obstacleSprite_Down.Length;
-            int tempNumberThree = i % obstacleSprite_Up.Length;
-            GameObject parentMain = new GameObject(string.Format("Obstacle_{0}", tempNumber));
+            int spriteDown_ID = i % obstacleSprite_Down.Length;
+            int spriteUp_ID = i % obstacleSprite_Up.Length;
+            GameObject parentMain = new GameObject(string.Format("Obstacle_{0}", i + 1));
             parentMain.transform.SetParent(transform, false);
             // Pairs are laid out left to right at a fixed pitch; with spawnPoint 3 and
             // spawnDistance 2, pair 0 is at x 3, pair 1 at 5, pair 2 at 7.
@@ -72,11 +71,11 @@ public class Obstacle : MonoBehaviour
 
             // Bounds of this renderer are read later to place the Up obstacle above it, so the
             // sprite and scale must be set before that happens.
-            SpriteRenderer spriteRenderer_2 = parentDown.AddComponent<SpriteRenderer>();
-            spriteRenderer_2.sprite = obstacleSprite_Down[tempNumberTwo];
-            spriteRenderer_2.sortingOrder = -1;
+            SpriteRenderer spriteRenderer_Down = parentDown.AddComponent<SpriteRenderer>();
+            spriteRenderer_Down.sprite = obstacleSprite_Down[spriteDown_ID];
+            spriteRenderer_Down.sortingOrder = -1;
             // Zde budou jednotlivé typy collidáče pro specifické sprity překážek
-            switch (tempNumberTwo)
+            switch (spriteDown_ID)
             {
                 // Each Down sprite index has its own animator and collider outline; the animator
                 // controller indices do not follow the sprite order, so reordering either array
@@ -120,23 +119,23 @@ public class Obstacle : MonoBehaviour
             GameObject parentUp = new GameObject("Up");
             parentUp.transform.SetParent(parentMain.transform, false);
             parentUp.transform.localScale = new Vector2(0.2f, 0.2f);
-            SpriteRenderer spriteRenderer_1 = parentUp.AddComponent<SpriteRenderer>();
-            spriteRenderer_1.sprite = obstacleSprite_Up[tempNumberThree];
-            spriteRenderer_1.sortingOrder = -1;
+            SpriteRenderer spriteRenderer_Up = parentUp.AddComponent<SpriteRenderer>();
+            spriteRenderer_Up.sprite = obstacleSprite_Up[spriteUp_ID];
+            spriteRenderer_Up.sortingOrder = -1;
 
             // Zde probíhá nastavování horní překážky
-            switch (tempNumberThree)
+            switch (spriteUp_ID)
             {
                 case 0:
                     // The Up piece sits above the Down piece by half its rendered height plus
                     // heightGap, so the passable gap grows with heightGap.
-                    parentUp.transform.localPosition = new Vector2(parentUp.transform.localPosition.x, randomHeight + spriteRenderer_2.bounds.extents.y + heightGap);
+                    parentUp.transform.localPosition = new Vector2(parentUp.transform.localPosition.x, randomHeight + spriteRenderer_Down.bounds.extents.y + heightGap);
                     PolygonCollider2D polygonCollider_1 = parentUp.AddComponent<PolygonCollider2D>();
                     polygonCollider_1.points = ObstracleCollider_Points(1);
                     break;
                 case 1:
                     // The second Up sprite gets an extra 0.15 of gap on top of heightGap.
-                    parentUp.transform.localPosition = new Vector2(parentUp.transform.localPosition.x, randomHeight + spriteRenderer_2.bounds.extents.y + (heightGap + 0.15f));
+                    parentUp.transform.localPosition = new Vector2(parentUp.transform.localPosition.x, randomHeight + spriteRenderer_Down.bounds.extents.y + (heightGap + 0.15f));
                     PolygonCollider2D polygonCollider_2 = parentUp.AddComponent<PolygonCollider2D>();
                     polygonCollider_2.points = ObstracleCollider_Points(2);
                     break;
@@ -155,7 +154,7 @@ public class Obstacle : MonoBehaviour
             boxCollider_3.offset = new Vector2(0.2f, randomHeight + (heightGap / 2));
             boxCollider_3.size = new Vector2(0.1f, 2.2f);
             boxCollider_3.isTrigger = true;
-            Score _ = parentScore.AddComponent<Score>();
+            parentScore.AddComponent<Score>();
 
             // Vložení vytvořenou překážk@
             obstacleGameObjects.Add(parentMain);
