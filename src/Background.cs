@@ -113,14 +113,14 @@ public class Background : MonoBehaviour
         // equal to the sprite count.
         if (skyGameObject.Count >= backgroundSpriteSky.Length)
         {
-            int count = skyID % (backgroundSpriteSky.Length + 1);
-            if (count == 0)
+            int wrapID = skyID % (backgroundSpriteSky.Length + 1);
+            if (wrapID == 0)
             {
                 skyID = 1;
             }
             else
             {
-                skyID = count;
+                skyID = wrapID;
             }
             Destroy(skyGameObject[skyID]);
             skyGameObject.Remove(skyID);
@@ -182,14 +182,14 @@ public class Background : MonoBehaviour
         {
             // Same wrap as the sky. With 2 sprites, id 3 gives 3 % 3 = 0 and becomes 1, which
             // removes the oldest ground tile.
-            int count = groundID % (backgroundSpriteGround.Length + 1);
-            if (count == 0)
+            int wrapID = groundID % (backgroundSpriteGround.Length + 1);
+            if (wrapID == 0)
             {
                 groundID = 1;
             }
             else
             {
-                groundID = count;
+                groundID = wrapID;
             }
             Destroy(groundGameObject[groundID]);
             groundGameObject.Remove(groundID);
