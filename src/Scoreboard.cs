@@ -289,15 +289,15 @@ public class Scoreboard : MonoBehaviour
                         bool value = (i == idRowScore && isRegistration == true) ? true : false;
 
                         if (value == true) {
-                            GameObject rowScore_01 = scoreGameObject.transform.GetChild(0).gameObject;
-                            RectTransform rt = rowScore_01.GetComponent<RectTransform>();
+                            GameObject viewGameObject = scoreGameObject.transform.GetChild(0).gameObject;
+                            RectTransform rt = viewGameObject.GetComponent<RectTransform>();
 
                             // Scrolls the content when the marked row lies below the visible area,
                             // e.g. row 12 with a 300 high view gives 30*12-300 = 60, moved to
                             // 60+150.
                             float posY = 30 * (i + 1) - rt.sizeDelta.y;
                             if (posY > 0)
-                                rowScore_01.transform.GetChild(0).gameObject.transform.localPosition = new Vector2(0f, posY + rt.sizeDelta.y/2);
+                                viewGameObject.transform.GetChild(0).gameObject.transform.localPosition = new Vector2(0f, posY + rt.sizeDelta.y/2);
                         }
 
                         Funkce_RowSestava(i + 1, value);
@@ -349,12 +349,12 @@ public class Scoreboard : MonoBehaviour
                 bool value_Playing = (_element[1] == lib_PlayGames.userName) ? true : false;
 
                 if (value_Playing == true) {
-                    GameObject rowScore_01 = scoreGameObject.transform.GetChild(0).gameObject;
-                    RectTransform rt = rowScore_01.GetComponent<RectTransform>();
+                    GameObject viewGameObject = scoreGameObject.transform.GetChild(0).gameObject;
+                    RectTransform rt = viewGameObject.GetComponent<RectTransform>();
 
                     float posY = 30 * (i + 1) - rt.sizeDelta.y;
                     if (posY > 0)
-                        rowScore_01.transform.GetChild(0).gameObject.transform.localPosition = new Vector2(0f, posY + rt.sizeDelta.y / 2);
+                        viewGameObject.transform.GetChild(0).gameObject.transform.localPosition = new Vector2(0f, posY + rt.sizeDelta.y / 2);
                 }
 
                 Funkce_RowSestava(i + 1, value_Playing);
