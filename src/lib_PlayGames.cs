@@ -68,7 +68,7 @@ public static class lib_PlayGames
                 // Scores carry only user ids, so a second lookup is needed to get display names.
                 Social.LoadUsers(userIds.ToArray(), (IUserProfile[] users) =>
                 {
-                    string json = string.Empty;
+                    string scoreboard = string.Empty;
                     foreach (IScore score in data.Scores)
                     {
                         for (int i = 0; i < users.Length; i++)
@@ -77,15 +77,15 @@ public static class lib_PlayGames
                             {
                                 // Each entry is "rank/name/value", for example "1/name/250", and
                                 // entries are joined with "|".
-                                if (json.Length > 0)
+                                if (scoreboard.Length > 0)
                                 {
-                                    json += "|";
+                                    scoreboard += "|";
                                 }
-                                json += string.Format("{0}/{1}/{2}", score.rank, users[i].userName, score.value);
+                                scoreboard += string.Format("{0}/{1}/{2}", score.rank, users[i].userName, score.value);
                             }
                         }
                     }
-                    PlayGames_Event.ScoreboardStatus(json);
+                    PlayGames_Event.ScoreboardStatus(scoreboard);
                 });
             }
             else
